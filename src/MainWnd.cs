@@ -163,10 +163,14 @@ namespace EconConsole {
             }
 
             if(showTimestamp) {
-                textConsole.AppendText(DateTime.Now.ToString("[dd.MM yyyy HH:mm:ss] "));
+                value = DateTime.Now.ToString("[dd.MM yyyy HH:mm:ss] ") + value;
             }
 
             textConsole.AppendText(value);
+            // "Log to file" keeps a copy of the console in the working folder.
+            if(checkLog.Checked) {
+                File.AppendAllText("EconConsole.log", value);
+            }
             textConsole.ReadOnly = false;
 
             // Keeps at most 1000 lines by removing the first line repeatedly. ReadOnly is lifted
