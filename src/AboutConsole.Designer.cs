@@ -36,7 +36,7 @@ namespace EconConsole {
             // buttonOK
             //
             this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.buttonOK.Location = new System.Drawing.Point(147, 60);
+            this.buttonOK.Location = new System.Drawing.Point(213, 60);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(75, 23);
             this.buttonOK.TabIndex = 0;
@@ -46,7 +46,7 @@ namespace EconConsole {
             //
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonOK;
-            this.ClientSize = new System.Drawing.Size(234, 95);
+            this.ClientSize = new System.Drawing.Size(300, 95);
             this.Controls.Add(this.labelProduct);
             this.Controls.Add(this.buttonOK);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
