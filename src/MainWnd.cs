@@ -585,8 +585,13 @@ namespace EconConsole {
                 return (ListView.ListViewItemCollection)this.Invoke(new GetItems(GetFileListSelection), new object[] { lstview });
             }
             ListView.ListViewItemCollection retVal = new ListView.ListViewItemCollection(new ListView());
-            foreach(ListViewItem item in lstview.SelectedItems)
-                retVal.Add((ListViewItem)item.Clone());
+            // A clone keeps Selected, and Mono fails to add a selected item to a list never laid
+            // out, so the clones go in unselected.
+            foreach(ListViewItem item in lstview.SelectedItems) {
+                ListViewItem clone = (ListViewItem)item.Clone();
+                clone.Selected = false;
+                retVal.Add(clone);
+            }
             return retVal;
         }
 
