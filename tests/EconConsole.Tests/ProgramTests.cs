@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,10 +19,19 @@ namespace EconConsole.Tests
     {
         public ProgramTests()
         {
+            NewFolder();
+        }
+
+        /// <summary>
+        /// A fresh folder that is both the application-data folder and the working folder.
+        /// </summary>
+        internal static string NewFolder()
+        {
             string folder = Path.Combine(Path.GetTempPath(), "econ-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
             Environment.CurrentDirectory = folder;
+            return folder;
         }
 
         internal static object Member(object target, string name)
@@ -35,7 +45,7 @@ namespace EconConsole.Tests
             return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
         }
 
-        static string[] Ports(MainWnd wnd)
+        internal static string[] Ports(MainWnd wnd)
         {
             return ((ToolStripComboBox)Member(wnd, "toolSerialPort")).Items.Cast<object>().Select(Convert.ToString).ToArray();
         }
@@ -108,6 +118,22 @@ namespace EconConsole.Tests
                 Assert.Equal("127.0.0.1", dialog.IP.ToString());
                 Assert.Equal(5555, dialog.PORT);
                 Assert.Equal("", dialog.NAME);
+            }
+        }
+
+        [Fact]
+        public void CommandBoxColourTellsKnownUnknownAndUnfinishedCommands()
+        {
+            using (MainWnd wnd = new MainWnd())
+            {
+                TextBox box = (TextBox)Member(wnd, "textCommand");
+                box.Text = "fdir;";
+                Assert.Equal(Color.PaleGreen, box.BackColor);
+                box.Text = "XYZ;";
+                Assert.Equal(Color.LemonChiffon, box.BackColor);
+                box.Text = "FDIR";
+                Assert.Equal(Color.MistyRose, box.BackColor);
+                Assert.Equal(0, (int)Member(wnd, "commandValid"));
             }
         }
 
