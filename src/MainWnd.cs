@@ -71,8 +71,9 @@ namespace EconConsole {
             textCommand.AutoCompleteCustomSource = commandHistory;
             textCommand.Focus();
 
-            // Worker tasks set statusProgress, statusFileName and toolbar state directly from
-            // background threads, which this setting allows.
+            // Worker tasks read the file list and the source box directly from background
+            // threads, which this setting allows. They change statusProgress and statusFileName
+            // through Invoke, as Mono's painting fails when a status item changes on another thread.
             CheckForIllegalCrossThreadCalls = false;
 
         }
@@ -654,11 +655,13 @@ namespace EconConsole {
                             }
                         }
 
-                        statusFileName.Text = item.Text;
-                        statusProgress.Value = 0;
-                        // Column 1 holds the size parsed from the directory listing; it becomes
-                        // the progress maximum.
-                        statusProgress.Maximum = Convert.ToInt32(item.SubItems[1].Text);
+                        this.Invoke(new Action(() => {
+                            statusFileName.Text = item.Text;
+                            statusProgress.Value = 0;
+                            // Column 1 holds the size parsed from the directory listing; it becomes
+                            // the progress maximum.
+                            statusProgress.Maximum = Convert.ToInt32(item.SubItems[1].Text);
+                        }));
 
                         string cmd = (toolSource.SelectedIndex == 0) ? "FDN" : "SDN";
                         // The name is upper-cased before sending, so the device receives it in
@@ -723,14 +726,16 @@ namespace EconConsole {
                                 // The progress bar counts file bytes, so the checksum byte is left
                                 // out, and the value is clamped so it never exceeds Maximum (the
                                 // size shown in the file list).
-                                if((statusProgress.Value + (count - 1)) < statusProgress.Maximum) { // Znizenie o CRC bajt;
-                                    statusProgress.Value += (count - 1);
-                                }
-                                else {
-                                    statusProgress.Value = statusProgress.Maximum;
-                                }
+                                this.Invoke(new Action(() => {
+                                    if((statusProgress.Value + (count - 1)) < statusProgress.Maximum) { // Znizenie o CRC bajt;
+                                        statusProgress.Value += (count - 1);
+                                    }
+                                    else {
+                                        statusProgress.Value = statusProgress.Maximum;
+                                    }
 
-                                statusFileName.Text = item.Text + " (" + statusProgress.Value.ToString() + ")";
+                                    statusFileName.Text = item.Text + " (" + statusProgress.Value.ToString() + ")";
+                                }));
 
                                 if(crc == subdata[count - 1]) {
                                     fs.Write(subdata, 0, count - 1); // bez CRC bytu -1
@@ -763,7 +768,9 @@ namespace EconConsole {
                         fs.Flush();
                         fs.Close();
                     }
-                    statusFileName.Text = "";
+                    this.Invoke(new Action(() => {
+                        statusFileName.Text = "";
+                    }));
                 }
                 catch(Exception ex) {
                     generateStop();
@@ -879,9 +886,11 @@ namespace EconConsole {
 
             Task TSK = Task.Run(() => {
                 try {
-                    statusFileName.Text = FNAME;
-                    statusProgress.Value = 0;
-                    statusProgress.Maximum = Convert.ToInt32(file.Length);
+                    this.Invoke(new Action(() => {
+                        statusFileName.Text = FNAME;
+                        statusProgress.Value = 0;
+                        statusProgress.Maximum = Convert.ToInt32(file.Length);
+                    }));
 
                     lineQueue.Clear();
 
@@ -927,8 +936,10 @@ namespace EconConsole {
                                 MessageBox.Show("Upload file error: " + rs.ToString() + " ,page: " + i.ToString());
                                 return;
                             }
-                            statusProgress.Value += 12;
-                            statusFileName.Text = FNAME + " (" + statusProgress.Value.ToString() + ")";
+                            this.Invoke(new Action(() => {
+                                statusProgress.Value += 12;
+                                statusFileName.Text = FNAME + " (" + statusProgress.Value.ToString() + ")";
+                            }));
                         }
 
                         if(lastsize > 0) {
@@ -939,8 +950,10 @@ namespace EconConsole {
                                 MessageBox.Show("Upload file error: " + rs.ToString() + " on last page size: " + lastsize.ToString());
                                 return;
                             }
-                            statusProgress.Value += (int)lastsize;
-                            statusFileName.Text = FNAME + " (" + statusProgress.Value.ToString() + ")";
+                            this.Invoke(new Action(() => {
+                                statusProgress.Value += (int)lastsize;
+                                statusFileName.Text = FNAME + " (" + statusProgress.Value.ToString() + ")";
+                            }));
                         }
 
                         fs.Close();
@@ -951,7 +964,9 @@ namespace EconConsole {
                     MessageBox.Show("Download file error: " + ex.Message);
                 }
                 finally {
-                    statusFileName.Text = "";
+                    this.Invoke(new Action(() => {
+                        statusFileName.Text = "";
+                    }));
                     storeToQueue = false;
                     EnableToolbar();
                 }
@@ -975,15 +990,19 @@ namespace EconConsole {
                 string cmd = (toolSource.SelectedIndex == 0) ? "FDEL-" : "SDEL-";
 
                 storeToQueue = true;
-                statusProgress.Value = 0;
-                statusProgress.Maximum = Convert.ToInt32(files.Count);
+                this.Invoke(new Action(() => {
+                    statusProgress.Value = 0;
+                    statusProgress.Maximum = Convert.ToInt32(files.Count);
+                }));
 
                 foreach(ListViewItem item in files) {
                     string filename = item.Text.ToUpper();
                     string comm = cmd + filename + ";";
 
-                    statusProgress.Value += 1;
-                    statusFileName.Text = filename + " (" + statusProgress.Value.ToString() + ")";
+                    this.Invoke(new Action(() => {
+                        statusProgress.Value += 1;
+                        statusFileName.Text = filename + " (" + statusProgress.Value.ToString() + ")";
+                    }));
 
                     pooler.Write(";\n" + comm);
                     string str = waitToString(comm, 1000);
@@ -993,7 +1012,9 @@ namespace EconConsole {
                 }
 
                 storeToQueue = false;
-                statusFileName.Text = "";
+                this.Invoke(new Action(() => {
+                    statusFileName.Text = "";
+                }));
 
                 // Re-reading the directory afterwards is what shows which files were actually
                 // removed.
