@@ -58,6 +58,8 @@ namespace EconDevice
             {
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
+                    // An echo and its answer go out at once, not held back for the echo's ACK.
+                    client.NoDelay = true;
                     stream = client.GetStream();
                     input = "";
                     upload = null;
