@@ -81,6 +81,17 @@ namespace EconConsole.Tests
             return wnd;
         }
 
+        /// <summary>
+        /// Connected through the saved entry "dev", once the password prompt has been answered, as
+        /// a user sees it before typing.
+        /// </summary>
+        static MainWnd Dev()
+        {
+            MainWnd wnd = Connected("IP: dev");
+            Until(() => ConsoleText(wnd).StartsWith("Password ?"));
+            return wnd;
+        }
+
         static string ConsoleText(MainWnd wnd)
         {
             return ((RichTextBox)Member(wnd, "textConsole")).Text;
@@ -106,7 +117,7 @@ namespace EconConsole.Tests
         [Fact]
         public void SavedEntryConnectsWithPasswordAndTypedCommandsAnswerAndComeBackWithUp()
         {
-            using (MainWnd wnd = Connected("IP: dev"))
+            using (MainWnd wnd = Dev())
             {
                 Type(wnd, "FDIR;");
                 Until(() => ConsoleText(wnd).Contains("FDIR:MAIN.LUA (15)\nFDIR:OLD.TXT (3)\nFDIR:OK\n"));
@@ -120,7 +131,7 @@ namespace EconConsole.Tests
         [Fact]
         public void RefreshListsFlashThenSd()
         {
-            using (MainWnd wnd = Connected("IP: dev"))
+            using (MainWnd wnd = Dev())
             {
                 Refreshed(wnd, "MAIN.LUA 15|OLD.TXT 3");
                 ((ToolStripComboBox)Member(wnd, "toolSource")).SelectedIndex = 1;
@@ -131,7 +142,7 @@ namespace EconConsole.Tests
         [Fact]
         public void DeleteRemovesTheSelectedFileAndTheListShowsIt()
         {
-            using (MainWnd wnd = Connected("IP: dev"))
+            using (MainWnd wnd = Dev())
             {
                 Refreshed(wnd, "MAIN.LUA 15|OLD.TXT 3");
                 ((ListView)Member(wnd, "listFiles")).Items[1].Selected = true;
@@ -144,7 +155,7 @@ namespace EconConsole.Tests
         [Fact]
         public void DoubleClickPrintsTheFlashFile()
         {
-            using (MainWnd wnd = Connected("IP: dev"))
+            using (MainWnd wnd = Dev())
             {
                 Refreshed(wnd, "MAIN.LUA 15|OLD.TXT 3");
                 ((ListView)Member(wnd, "listFiles")).Items[0].Selected = true;
@@ -160,7 +171,7 @@ namespace EconConsole.Tests
         [Fact]
         public void UploadChunksAreStoredAndStopEndsTheUpload()
         {
-            using (MainWnd wnd = Connected("IP: dev"))
+            using (MainWnd wnd = Dev())
             {
                 typeof(MainWnd).GetField("storeToQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wnd, true);
                 ICommPooler pooler = (ICommPooler)Member(wnd, "pooler");
@@ -249,6 +260,7 @@ namespace EconConsole.Tests
                 finally
                 {
                     socat.Kill();
+                    File.Delete(link);
                 }
             }
         }
