@@ -1017,8 +1017,10 @@ namespace EconConsole {
                 }));
 
                 // Re-reading the directory afterwards is what shows which files were actually
-                // removed.
-                toolSource_SelectedIndexChanged(sender, e);
+                // removed. It starts on the UI thread, as it sets the toolbar.
+                this.Invoke(new Action(() => {
+                    toolSource_SelectedIndexChanged(sender, e);
+                }));
             });
 
         }

@@ -246,7 +246,6 @@ namespace EconConsole.Tests
                     using (MainWnd wnd = new MainWnd())
                     {
                         Assert.Contains(link, Ports(wnd));
-                        wnd.Dispose();
                     }
                     using (MainWnd wnd = Connected(link))
                     {
