@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -195,9 +196,41 @@ namespace EconConsole.Tests
         [Fact]
         public void UploadChunkRefusedWithCrcIsSentSixTimesThenGivenUp()
         {
+            int sent = 0;
+            using (MainWnd wnd = Connected(Scripted("crc", chunk => { sent++; return "FUP:CRC\r\n"; })))
+            {
+                typeof(MainWnd).GetField("storeToQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wnd, true);
+                Assert.Equal(-4, Worker(() => Call(wnd, "processFUP", data, 12)));
+                Assert.Equal(6, sent);
+            }
+        }
+
+        /// <summary>
+        /// Download of the selected SD file into the folder that its dialog gives.
+        /// </summary>
+        [Fact]
+        public void DownloadSavesTheSelectedFile()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(flash, "..", "down")).FullName;
+            using (MainWnd wnd = Dev())
+            {
+                Refreshed(wnd, "MAIN.LUA 15|OLD.TXT 3");
+                ((ToolStripComboBox)Member(wnd, "toolSource")).SelectedIndex = 1;
+                Until(() => Files(wnd) == "DATA.BIN 200");
+                ((ListView)Member(wnd, "listFiles")).Items[0].Selected = true;
+                Assert.Empty(Download(wnd, folder));
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, "DATA.BIN")));
+            }
+        }
+
+        /// <summary>
+        /// A device that echoes each command up to its ';' and adds the script's lines, saved as
+        /// the entry <paramref name="name"/>; returns that entry's place in the Ports box.
+        /// </summary>
+        static string Scripted(string name, Func<string, string> script)
+        {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            int sent = 0;
             Thread device = new Thread(() => {
                 NetworkStream stream = listener.AcceptTcpClient().GetStream();
                 StreamReader reader = new StreamReader(stream, Encoding.ASCII);
@@ -208,8 +241,7 @@ namespace EconConsole.Tests
                     chunk.Append((char)c);
                     if (c == ';')
                     {
-                        sent++;
-                        byte[] answer = Encoding.ASCII.GetBytes(chunk + "\r\nFUP:CRC\r\n");
+                        byte[] answer = Encoding.ASCII.GetBytes(chunk + "\r\n" + script(chunk.ToString()));
                         stream.Write(answer, 0, answer.Length);
                         chunk.Clear();
                     }
@@ -218,15 +250,46 @@ namespace EconConsole.Tests
             device.IsBackground = true;
             device.Start();
             IPHistory history = new IPHistory();
-            history.add("crc", "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "");
+            history.add(name, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "");
             history.save();
+            return "IP: " + name;
+        }
 
-            using (MainWnd wnd = Connected("IP: crc"))
+        /// <summary>
+        /// Clicks Download and answers its dialogs as a user would: the folder dialog with
+        /// <paramref name="folder"/>, each message box with OK. Returns the messages shown once
+        /// the toolbar is back.
+        /// </summary>
+        static List<string> Download(MainWnd wnd, string folder)
+        {
+            List<string> messages = new List<string>();
+            BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+            FieldInfo owner = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm").GetField("owner", hidden);
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                typeof(MainWnd).GetField("storeToQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wnd, true);
-                Assert.Equal(-4, Worker(() => Call(wnd, "processFUP", data, 12)));
-                Assert.Equal(6, sent);
+                answer.Tick += (s, e) => {
+                    for (int i = 0; i < Application.OpenForms.Count; i++)
+                    {
+                        Form form = Application.OpenForms[i];
+                        if (owner.DeclaringType.IsInstanceOfType(form) && form.Visible)
+                        {
+                            ((FolderBrowserDialog)owner.GetValue(form)).SelectedPath = folder;
+                            form.DialogResult = DialogResult.OK;
+                        }
+                        FieldInfo text = form.GetType().GetField("msgbox_text", hidden);
+                        if (text != null && form.Visible && form.Tag == null)
+                        {
+                            form.Tag = messages;
+                            messages.Add((string)text.GetValue(form));
+                            form.BeginInvoke(new Action(() => form.DialogResult = DialogResult.OK));
+                        }
+                    }
+                };
+                answer.Start();
+                Call(wnd, "toolDownload_Click", null, EventArgs.Empty);
+                Until(() => ((ToolStripButton)Member(wnd, "toolDownload")).Enabled);
             }
+            return messages;
         }
 
         /// <summary>
