@@ -749,11 +749,11 @@ namespace EconConsole {
                             }
 
                             // "OK" and "STOP" end this file; any other prefixed line is a data
-                            // chunk.
-                            if(str.Equals(cmd + ":OK") || str.Equals(cmd + ":STOP")) {
+                            // chunk. No prefixed line within 2.5 s is a timeout.
+                            if(str != null && (str.Equals(cmd + ":OK") || str.Equals(cmd + ":STOP"))) {
                                 break;
                             }
-                            else if((getMilis() - starttime) > 10000) {
+                            else if(str == null || (getMilis() - starttime) > 10000) {
                                 timeout = true;
                                 break;
                             }

@@ -224,6 +224,23 @@ namespace EconConsole.Tests
         }
 
         /// <summary>
+        /// A device that falls silent in the middle of a file ends the download with "Timeout !",
+        /// keeping the bytes that came.
+        /// </summary>
+        [Fact]
+        public void DownloadFromASilentDeviceTimesOut()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(flash, "..", "down")).FullName;
+            string port = Scripted("quiet", chunk => chunk.EndsWith("FDN-DATA.BIN;") ? "FDN:READY\r\nFDN:01020306\r\n" : "");
+            using (MainWnd wnd = Connected(port))
+            {
+                ((ListView)Member(wnd, "listFiles")).Items.Add(new ListViewItem(new[] { "DATA.BIN", "3" })).Selected = true;
+                Assert.Equal(new[] { "Timeout !" }, Download(wnd, folder));
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(folder, "DATA.BIN")));
+            }
+        }
+
+        /// <summary>
         /// A device that echoes each command up to its ';' and adds the script's lines, saved as
         /// the entry <paramref name="name"/>; returns that entry's place in the Ports box.
         /// </summary>
