@@ -138,7 +138,7 @@ namespace EconConsole {
         /// </summary>
         public void onLineRecived(string line) {
             if(storeToQueue) {
-                lineQueue.Enqueue(line);
+                lock(lineQueue) lineQueue.Enqueue(line);
                 if(showHidden || (!showHidden && !line.StartsWith("SDN") && !line.StartsWith("FDN") && !line.StartsWith("SDIR") && !line.StartsWith("FDIR") && !line.StartsWith("FUP"))) {
                     AppendConsole(line + "\n");
                 }
@@ -208,7 +208,7 @@ namespace EconConsole {
             do {
                 rs = null;
                 if(lineQueue.Count > 0) {
-                    rs = lineQueue.Dequeue();
+                    lock(lineQueue) rs = lineQueue.Dequeue();
                 }
                 else {
                     Thread.Sleep(SLEEP_DELAY_MS);
@@ -234,7 +234,7 @@ namespace EconConsole {
             do {
                 rs = null;
                 if(lineQueue.Count > 0) {
-                    rs = lineQueue.Dequeue();
+                    lock(lineQueue) rs = lineQueue.Dequeue();
                     break;
                 }
                 else {
@@ -259,7 +259,7 @@ namespace EconConsole {
             do {
                 string rs = null;
                 if(lineQueue.Count > 0) {
-                    rs = lineQueue.Dequeue();
+                    lock(lineQueue) rs = lineQueue.Dequeue();
                     if(rs.StartsWith(str)) {
                         return rs;
                     }
@@ -322,7 +322,7 @@ namespace EconConsole {
             Task.Run(() => {
                 try {
                     ClearListView();
-                    lineQueue.Clear();
+                    lock(lineQueue) lineQueue.Clear();
 
                     // While this flag is set, onLineRecived queues every line for this worker as
                     // well as printing it, so the flag must be cleared on every exit path.
@@ -408,7 +408,7 @@ namespace EconConsole {
                 try {
                     // Connecting...
                     storeToQueue = false;
-                    lineQueue.Clear();
+                    lock(lineQueue) lineQueue.Clear();
                     string ifName = Convert.ToString(toolSerialPort.SelectedItem);
                     if("IP".Equals(ifName) || ifName.StartsWith("IP:")) {
 
@@ -634,7 +634,7 @@ namespace EconConsole {
                     BinaryWriter fs = null;
 
                     ListView.ListViewItemCollection lvi = GetFileListSelection(listFiles);
-                    lineQueue.Clear();
+                    lock(lineQueue) lineQueue.Clear();
 
                     storeToQueue = true; //Open new terminal and all callback will write recived data into Queue "lineQueue"
                     foreach(ListViewItem item in lvi) {
@@ -892,7 +892,7 @@ namespace EconConsole {
                         statusProgress.Maximum = Convert.ToInt32(file.Length);
                     }));
 
-                    lineQueue.Clear();
+                    lock(lineQueue) lineQueue.Clear();
 
                     storeToQueue = true; //Open new terminal and all callback will write recived data into Queue "lineQueue"
 
