@@ -630,8 +630,8 @@ namespace EconConsole {
             toolDelete.Enabled = false;
 
             Task TSK = Task.Run(() => {
+                BinaryWriter fs = null;
                 try {
-                    BinaryWriter fs = null;
 
                     ListView.ListViewItemCollection lvi = GetFileListSelection(listFiles);
                     lock(lineQueue) lineQueue.Clear();
@@ -777,6 +777,7 @@ namespace EconConsole {
                     MessageBox.Show("Download file error: " + ex.Message);
                 }
                 finally {
+                    if(fs != null) fs.Close();
                     storeToQueue = false;
                     EnableToolbar();
                 }
@@ -995,23 +996,27 @@ namespace EconConsole {
                     statusProgress.Maximum = Convert.ToInt32(files.Count);
                 }));
 
-                foreach(ListViewItem item in files) {
-                    string filename = item.Text.ToUpper();
-                    string comm = cmd + filename + ";";
+                try {
+                    foreach(ListViewItem item in files) {
+                        string filename = item.Text.ToUpper();
+                        string comm = cmd + filename + ";";
 
-                    this.Invoke(new Action(() => {
-                        statusProgress.Value += 1;
-                        statusFileName.Text = filename + " (" + statusProgress.Value.ToString() + ")";
-                    }));
+                        this.Invoke(new Action(() => {
+                            statusProgress.Value += 1;
+                            statusFileName.Text = filename + " (" + statusProgress.Value.ToString() + ")";
+                        }));
 
-                    pooler.Write(";\n" + comm);
-                    string str = waitToString(comm, 1000);
-                    if(str == null) {
-                        str = getStringFromQueue(1000);
+                        pooler.Write(";\n" + comm);
+                        string str = waitToString(comm, 1000);
+                        if(str == null) {
+                            str = getStringFromQueue(1000);
+                        }
                     }
                 }
+                finally {
+                    storeToQueue = false;
+                }
 
-                storeToQueue = false;
                 this.Invoke(new Action(() => {
                     statusFileName.Text = "";
                 }));
