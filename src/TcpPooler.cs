@@ -123,9 +123,12 @@ namespace EconConsole
 
         public void disconnect()
         {
-            if(client != null && client.Connected)
+            if(client != null)
             {
-                client.Shutdown(SocketShutdown.Both);
+                if(client.Connected)
+                {
+                    client.Shutdown(SocketShutdown.Both);
+                }
                 client.Close();
                 client.Dispose();
                 client = null;
