@@ -632,7 +632,6 @@ namespace EconConsole {
             Task TSK = Task.Run(() => {
                 BinaryWriter fs = null;
                 try {
-
                     ListView.ListViewItemCollection lvi = GetFileListSelection(listFiles);
                     lock(lineQueue) lineQueue.Clear();
 
