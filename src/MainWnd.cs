@@ -422,7 +422,7 @@ namespace EconConsole {
                             System.Net.IPAddress ip;
                             if(System.Net.IPAddress.TryParse(rec.IP, out ip)) {
                                 pooler = new TcpPooler(this, ip, rec.PORT, rec.PASSWORD);
-                                pooler.connect(rec.PORT.ToString() ?? "");
+                                pooler.connect(rec.PORT.ToString());
                             }
                         }
                         else {
@@ -431,10 +431,10 @@ namespace EconConsole {
                             DialogResult ipDtlRs = ip.ShowDialog(this);
                             if(ipDtlRs == DialogResult.OK) {
                                 pooler = new TcpPooler(this, ip.IP, ip.PORT, ip.PASSWORD);
-                                pooler.connect(ip.PORT.ToString() ?? "");
+                                pooler.connect(ip.PORT.ToString());
                                 // An unnamed connection is saved under "last", which replaces the
                                 // previous unnamed one.
-                                history.add(String.IsNullOrEmpty(ip.NAME) || "".Equals(ip.NAME) ? "last" : ip.NAME, ip.IP.ToString(), ip.PORT, ip.PASSWORD);
+                                history.add(String.IsNullOrEmpty(ip.NAME) ? "last" : ip.NAME, ip.IP.ToString(), ip.PORT, ip.PASSWORD);
                                 history.save();
                             }
                             else {
@@ -530,7 +530,7 @@ namespace EconConsole {
         private void textCommand_KeyUp(object sender, KeyEventArgs e) {
 
             // send data with "Enter"
-            if(commandValid > 0 && (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)) {
+            if(commandValid > 0 && e.KeyCode == Keys.Return) {
                 buttonSend_Click(null, null);
             }
             // command history from last to first
@@ -547,7 +547,7 @@ namespace EconConsole {
         private void fontSize_ValueChanged(object sender, EventArgs e) {
             Font font = textConsole.Font;
 
-            textConsole.Font = new System.Drawing.Font(font.FontFamily, (float)(float)fontSize.Value, font.Style);
+            textConsole.Font = new System.Drawing.Font(font.FontFamily, (float)fontSize.Value, font.Style);
         }
 
         private void toolClearConsole_Click(object sender, EventArgs e) {
@@ -629,7 +629,7 @@ namespace EconConsole {
             toolUpload.Enabled = false;
             toolDelete.Enabled = false;
 
-            Task TSK = Task.Run(() => {
+            Task.Run(() => {
                 BinaryWriter fs = null;
                 try {
                     ListView.ListViewItemCollection lvi = GetFileListSelection(listFiles);
@@ -884,7 +884,7 @@ namespace EconConsole {
             toolUpload.Enabled = false;
             toolDelete.Enabled = false;
 
-            Task TSK = Task.Run(() => {
+            Task.Run(() => {
                 try {
                     this.Invoke(new Action(() => {
                         statusFileName.Text = FNAME;
@@ -984,7 +984,7 @@ namespace EconConsole {
             if(!(files.Count > 0))
                 return;
 
-            Task TSK = Task.Run(() => {
+            Task.Run(() => {
                 // The list source selects the prefix: index 0 (Flash) uses FDEL-, otherwise SDEL-.
                 // The device reply is only waited for; it is not checked.
                 string cmd = (toolSource.SelectedIndex == 0) ? "FDEL-" : "SDEL-";
@@ -992,7 +992,7 @@ namespace EconConsole {
                 storeToQueue = true;
                 this.Invoke(new Action(() => {
                     statusProgress.Value = 0;
-                    statusProgress.Maximum = Convert.ToInt32(files.Count);
+                    statusProgress.Maximum = files.Count;
                 }));
 
                 try {

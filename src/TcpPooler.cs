@@ -159,7 +159,7 @@ namespace EconConsole
             {
                 byte[] byteData = System.Text.Encoding.ASCII.GetBytes(data);
                 // Send the data to the remote device.
-                int bytesSend = client.Send(byteData);
+                client.Send(byteData);
             }
         }
     }
