@@ -188,11 +188,8 @@ namespace EconConsole {
             }
         }
 
-        /// <summary>
-        /// DateTime ticks are 100 ns, so dividing by 10000 gives milliseconds.
-        /// </summary>
         private long getMilis() {
-            return DateTime.Now.Ticks / 10000;
+            return DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         }
 
         /// <summary>
