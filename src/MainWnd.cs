@@ -812,12 +812,12 @@ namespace EconConsole {
             }
             cmd += String.Format("{0:X2};", CRC);
 
-            int ptr = 0;
+            int attempt = 0;
             string str = null;
-            // "FUP:CRC" makes the same chunk go out again. ptr runs 1..6, so a chunk is sent at
+            // "FUP:CRC" makes the same chunk go out again. attempt runs 1..6, so a chunk is sent at
             // most six times before giving up with -4.
             do {
-                ptr++;
+                attempt++;
                 pooler.Write(cmd);
                 str = waitToString(cmd, 2000);
                 if(str == null) { // Echo from ECON
@@ -833,8 +833,8 @@ namespace EconConsole {
                 if(!str.Equals("FUP:CRC") && !str.Equals("FUP:LOK")) { // Not locked and CRC failed
                     return -4;
                 }
-            } while(!str.Equals("FUP:LOK") && (ptr <= 5));
-            if((ptr > 5) && !str.Equals("FUP:LOK")) {
+            } while(!str.Equals("FUP:LOK") && (attempt <= 5));
+            if((attempt > 5) && !str.Equals("FUP:LOK")) {
                 return -4;
             }
 

@@ -96,10 +96,10 @@ namespace EconConsole
                             line = line.Remove(0, lastCR + 1);
                         }
                         //remove LF
-                        int lastLR = line.LastIndexOf('\n');
-                        if(lastLR >= 0)
+                        int lastLF = line.LastIndexOf('\n');
+                        if(lastLF >= 0)
                         {
-                            line = line.Remove(0, lastLR + 1);
+                            line = line.Remove(0, lastLF + 1);
                         }
                         
                         if (callback != null)
